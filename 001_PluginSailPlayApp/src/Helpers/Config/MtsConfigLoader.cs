@@ -1,0 +1,8 @@
+using Plugin.SailPlay.App.Models;
+
+namespace Plugin.SailPlay.App.Helpers.Config
+{
+    public class MtsConfigLoader : ConfigLoader<MtsConfig>
+    {
+    }
+}

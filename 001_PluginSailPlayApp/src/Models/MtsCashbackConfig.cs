@@ -1,0 +1,8 @@
+using Clients.MtsCashback.Models;
+
+namespace Plugin.SailPlay.App.Models
+{
+    public class MtsCashbackConfig : IMtsCashbackConfig
+    {
+    }
+}

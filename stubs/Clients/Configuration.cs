@@ -1,0 +1,17 @@
+// Stand-in for the configuration client library: fetches a config file by name from the update
+// server over HTTP.
+using System;
+using System.Net.Http;
+
+namespace Clients.Configuration.Clients
+{
+    public class ConfigurationClient
+    {
+        private static readonly HttpClient Http = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
+
+        public string GetConfig(string updateServer, string fileName)
+        {
+            return Http.GetStringAsync(new Uri(new Uri(updateServer), fileName)).GetAwaiter().GetResult();
+        }
+    }
+}
