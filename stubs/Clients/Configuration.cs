@@ -7,7 +7,7 @@ namespace Clients.Configuration.Clients
 {
     public class ConfigurationClient
     {
-        private static readonly HttpClient Http = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
+        private static readonly HttpClient Http = new HttpClient();
 
         public string GetConfig(string updateServer, string fileName)
         {
