@@ -1,6 +1,7 @@
 // Stand-in for Ninject (not served): a small container written from the plugin's calls.
 // Bind<T>().ToMethod(...) or .To<TImpl>(), optionally .InSingletonScope(); unscoped bindings are
 // transient. To<TImpl>() uses the public constructor with the most parameters, each resolved here.
+// Disposing the kernel disposes the singletons it created.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -12,7 +13,7 @@ namespace Ninject
         IKernel Kernel { get; }
     }
 
-    public interface IKernel
+    public interface IKernel : IDisposable
     {
         BindingBuilder<T> Bind<T>();
         T Get<T>();
@@ -49,9 +50,15 @@ namespace Ninject
                 throw new InvalidOperationException("No binding for " + service);
             return binding.Resolve(this);
         }
+
+        public void Dispose()
+        {
+            foreach (var binding in bindings.Values)
+                binding.Dispose();
+        }
     }
 
-    public interface IBinding
+    public interface IBinding : IDisposable
     {
         object Resolve(IContext context);
     }
@@ -87,6 +94,12 @@ namespace Ninject
                 return factory(context);
             lock (sync)
                 return instance ?? (instance = factory(context));
+        }
+
+        public void Dispose()
+        {
+            lock (sync)
+                (instance as IDisposable)?.Dispose();
         }
     }
 }

@@ -1,8 +1,10 @@
+using System;
 using LazyCache;
 using Ninject;
 using Plugin.Extensions;
 using Plugin.SailPlay.App.DependencyInjection.Controllers;
 using Plugin.SailPlay.App.DependencyInjection.Modules;
+using Plugin.SailPlay.App.Interfaces;
 using Resto.Front.Api;
 using Serilog;
 using Xunit;
@@ -30,25 +32,35 @@ namespace Plugin.Tests
         }
 
         [Fact]
-        public void NinjectControllerResetsSwitchesAndDisposesItsModule()
+        public void NinjectControllerResetsSwitchesAndDisposesItsModuleAndKernels()
         {
+            var host = new InMemoryHost();
+            host.Install();
             var module = new PluginContextModule();
             var controller = new NinjectController(module);
             var kernel = controller.Kernel;
             var cache = kernel.Get<IAppCache>();
             Assert.Same(cache, kernel.Get<IAppCache>());
+            // Each kernel's singleton session service stops passing session openings once its kernel is let go.
+            var opened = 0;
+            kernel.Get<IUserSessionNotificationService>().UserSessionOpening.Subscribe(user => opened++);
 
             controller.ResetModule();
             Assert.NotSame(kernel, controller.Kernel);
             Assert.NotSame(cache, controller.Kernel.Get<IAppCache>());
 
+            controller.Kernel.Get<IUserSessionNotificationService>().UserSessionOpening.Subscribe(user => opened++);
+
             var other = new PluginContextModule();
             controller.SetModule(other);
             Assert.Same(controller.Kernel, other.Kernel);
+            controller.Kernel.Get<IUserSessionNotificationService>().UserSessionOpening.Subscribe(user => opened++);
 
             controller.Dispose();
             Assert.True(module.IsDisposed);
             Assert.False(other.IsDisposed);
+            host.OpenUserSession(new Entity("Cashier"));
+            Assert.Equal(0, opened);
         }
     }
 }

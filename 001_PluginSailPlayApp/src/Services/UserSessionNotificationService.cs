@@ -11,7 +11,7 @@ namespace Plugin.SailPlay.App.Services
     /// <summary>
     /// Одна подписка на открытие и закрытие смены в iiko, общая для всех подписчиков
     /// </summary>
-    public class UserSessionNotificationService : IUserSessionNotificationService
+    public class UserSessionNotificationService : IUserSessionNotificationService, IDisposable
     {
         private readonly Subject<IUser> userSessionOpening = new Subject<IUser>();
         private readonly Subject<IUser> userSessionClosing = new Subject<IUser>();

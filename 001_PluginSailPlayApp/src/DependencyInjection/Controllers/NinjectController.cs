@@ -32,6 +32,7 @@ namespace Plugin.SailPlay.App.DependencyInjection.Controllers
         public void ResetModule()
         {
             // Each call builds a new kernel, so singletons from the old one are not carried over.
+            Kernel?.Dispose();
             Kernel = new StandardKernel(Module);
         }
         /// <summary>
@@ -42,6 +43,7 @@ namespace Plugin.SailPlay.App.DependencyInjection.Controllers
         {
             // Module is not updated here, so a later ResetModule goes back to the module given to
             // the constructor.
+            Kernel?.Dispose();
             Kernel = new StandardKernel(ninjectModule);
         }
         #region IDisposable
@@ -54,7 +56,7 @@ namespace Plugin.SailPlay.App.DependencyInjection.Controllers
         protected virtual void Dispose(bool disposing)
         {
             if (!disposing) return;
-            // Only the stored module is disposed, not the kernel.
+            Kernel?.Dispose();
             Module?.Dispose();
         }
 
