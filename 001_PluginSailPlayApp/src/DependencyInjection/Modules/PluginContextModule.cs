@@ -82,7 +82,7 @@ namespace Plugin.SailPlay.App.DependencyInjection.Modules
             Bind<ICredentials>().ToMethod(context =>
             {
                 // Authenticates on every resolve, because this binding has no scope.
-                return Resto.Front.Api.PluginContext.Operations.AuthenticateByPin("<iiko-user-pin>");
+                return Resto.Front.Api.PluginContext.Operations.AuthenticateByPin(Consts.IikoUserPin);
             });
             Bind<IServiceProvider>().ToMethod(context =>
             {
