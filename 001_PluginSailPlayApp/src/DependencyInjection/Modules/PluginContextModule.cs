@@ -113,8 +113,7 @@ namespace Plugin.SailPlay.App.DependencyInjection.Modules
                 // changes the same object every caller sees.
                 var config = PluginContext.AppCache.GetOrAdd("PluginConfig", () =>
                {
-                   var confLoader = new PluginConfigLoader();
-                   return confLoader.Load();
+                   return new PluginConfigLoader().Load();
                }, DateTimeOffset.Now.AddMinutes(1));
 
                 // Any UI culture other than exactly "ru-RU" switches both MTS products off,
@@ -132,8 +131,7 @@ namespace Plugin.SailPlay.App.DependencyInjection.Modules
             {
                 return PluginContext.AppCache.GetOrAdd("MtsConfig", () =>
                {
-                   var confLoader = new MtsConfigLoader();
-                   return confLoader.Load();
+                   return new MtsConfigLoader().Load();
                }, DateTimeOffset.Now.AddMinutes(1));
             });
             Kernel.Bind<ICofixClientConfig>().ToMethod(context =>
@@ -149,8 +147,7 @@ namespace Plugin.SailPlay.App.DependencyInjection.Modules
             {
                 return PluginContext.AppCache.GetOrAdd("SailPlayConfig", () =>
                {
-                   var confLoader = new SailPlayConfigLoader();
-                   return confLoader.Load();
+                   return new SailPlayConfigLoader().Load();
                }, DateTimeOffset.Now.AddMinutes(1));
             });
         }
@@ -176,9 +173,7 @@ namespace Plugin.SailPlay.App.DependencyInjection.Modules
             //Одиночка для хранения отмененного счета и отправки статусов статусов при ошибке
             Bind<IKioskClient>().ToMethod(context =>
             {
-                // Read once, when the singleton is first created.
-                var release = PluginContext.ReleaseType;
-                return new KioskClient(Kernel.Get<Serilog.ILogger>(), release);
+                return new KioskClient(Kernel.Get<Serilog.ILogger>(), PluginContext.ReleaseType);
             }).InSingletonScope();
 
             Kernel.Bind<IRemoteConfigService>().To<RemoteConfigService>();
