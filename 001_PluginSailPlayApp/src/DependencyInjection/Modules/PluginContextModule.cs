@@ -62,7 +62,7 @@ namespace Plugin.SailPlay.App.DependencyInjection.Modules
             // Only registers bindings; no factory runs until something is resolved, so the call
             // order here does not matter.
             IikoLoad();
-            CofigLoad();
+            ConfigLoad();
             SailPlayClientsLoad();
             MtsClientsLoad();
             MtsCashbackClientsLoad();
@@ -105,7 +105,7 @@ namespace Plugin.SailPlay.App.DependencyInjection.Modules
         }
         #endregion
         #region DI
-        private void CofigLoad()
+        private void ConfigLoad()
         {
             Kernel.Bind<IPluginConfig>().ToMethod(context =>
             {
